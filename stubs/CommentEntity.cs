@@ -1,0 +1,11 @@
+// Stand-in for GALREVAN's communication entities: the comment that the comment service saved.
+namespace GALREVAN.Communication.Entities;
+
+public class CommentEntity
+{
+  public Guid ObjectId { get; set; }
+
+  public string ObjectType { get; set; }
+
+  public string Message { get; set; }
+}
