@@ -1,4 +1,4 @@
-// Stand-in for GALREVAN's communication entities: the comment that the comment service saved.
+// Stand-in for GALREVAN's communication entities.
 namespace GALREVAN.Communication.Entities;
 
 public class CommentEntity

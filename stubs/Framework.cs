@@ -1,4 +1,4 @@
-// Stand-in for GALREVAN's framework: the members of it that this module calls.
+// Stand-in for GALREVAN's framework.
 using Hangfire.Common;
 
 namespace GALREVAN.Framework.Business

@@ -1,4 +1,4 @@
-// Stand-in for GALREVAN's comment service: its contract for what runs after it saves a comment.
+// Stand-in for GALREVAN's comment service.
 using GALREVAN.Communication.Entities;
 using GALREVAN.Framework.Business;
 

@@ -1,4 +1,4 @@
-// Stand-in for GALREVAN's notification service client: writes each notification to the console.
+// Stand-in for GALREVAN's notification service client; prints each notification.
 using GALREVAN.NotificationService.Models;
 
 namespace GALREVAN.NotificationService.Client;
@@ -12,7 +12,7 @@ public class NotificationClient : INotificationClient
 {
   public Task SaveAsync(Guid applicationId, NotificationsRequestModel model)
   {
-    Console.WriteLine($"notification [{model.Module}] {model.ObjectCode} to {string.Join(", ", model.Receivers)}: {model.Title}");
+    Console.WriteLine($"[{model.Module}] {model.ObjectCode} to {string.Join(", ", model.Receivers)}: {model.Title}");
     return Task.CompletedTask;
   }
 }

@@ -1,4 +1,4 @@
-// Stand-in for GALREVAN's notification service models: a notification to send.
+// Stand-in for GALREVAN's notification service models.
 namespace GALREVAN.NotificationService.Models;
 
 public class NotificationsRequestModel
